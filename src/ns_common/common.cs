@@ -145,6 +145,7 @@ namespace ns_common
             {
                 padding[i] = (byte)len;
             }
+            raw = bytes_unitls.bytes_bind(raw, padding);
 
             byte[] data = null;
             for (int i = 0; i < raw.Length / 8; ++i) {
