@@ -26,12 +26,11 @@ namespace ns_zenroDorTool
         {
             workMode = ToolWorkModle.ModeSendCmd;
             sendClient = new UdpClient();
-            UdpClient client = sendClient;
             sendTimer = new Timer(state =>
             {
                 try
                 {
-                    client.Send(cmd, cmd.Length, ip, port);
+                    sendClient.Send(cmd, cmd.Length, ip, port);
                 }
                 catch (Exception ee)
                 {
