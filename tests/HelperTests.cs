@@ -29,6 +29,9 @@ namespace ns_zenroDorTool.Tests
             Assert.Equal("0A 0B FF", bytes_unitls.byteToHexStr_nox(hex));
             Assert.Equal("10 11 255 ", bytes_unitls.byteToDecString(hex));
             Assert.Equal(hex, bytes_unitls.decStringToBytes("10 11 255"));
+            Assert.Equal(hex, bytes_unitls.decStringToBytes(bytes_unitls.byteToDecString(hex)));
+            Assert.Empty(bytes_unitls.decStringToBytes(bytes_unitls.byteToDecString(new byte[0])));
+            Assert.Equal(new byte[] { 0x0A, 0x0B, 0x0F }, bytes_unitls.strToToHexByte("0A 0B F"));
 
             Assert.Equal(new byte[] { 4, 3, 2, 1 }, bytes_unitls.inttobytes(0x01020304));
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, bytes_unitls.inttobytesBigEnd(0x01020304));
@@ -97,6 +100,7 @@ namespace ns_zenroDorTool.Tests
             Assert.Equal(new byte[] { 127, 0, 0, 1 }, common.ipToLong2("127.0.0.1"));
             Assert.True(common.Ping("127.0.0.1"));
             Assert.Equal("hello\n", common.RunApp("echo", "hello", false));
+            Assert.Equal("late\n", common.RunApp("sh", "-c \"sleep 0.3; echo late\"", false));
 
             TcpListener server = new TcpListener(IPAddress.Loopback, 0);
             server.Start();

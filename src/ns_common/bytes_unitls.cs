@@ -36,7 +36,7 @@ namespace ns_common
 
 		public static byte[] decStringToBytes(string decString)
 		{
-			string[] readBufArr = decString.Split(' ');
+			string[] readBufArr = decString.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			byte[] data = new byte[readBufArr.Length];
 			for (int j = 0; j < readBufArr.Length; j++)
 			{
@@ -47,7 +47,7 @@ namespace ns_common
 
 		public static string byteToDecString(byte[] data)
 		{
-			string decString = null;
+			string decString = "";
 			for (int i = 0; i < data.Length; i++)
 			{
 				decString = decString + data[i].ToString() + " ";
@@ -110,7 +110,7 @@ namespace ns_common
 		{
 			hexString = hexString.Replace(" ", "");
 			if ((hexString.Length % 2) != 0)
-				hexString += " ";
+				hexString = hexString.Insert(hexString.Length - 1, "0");
 			byte[] returnBytes = new byte[hexString.Length / 2];
 			for (int i = 0; i < returnBytes.Length; i++)
 				returnBytes[i] = Convert.ToByte(hexString.Substring(i * 2, 2), 16);
@@ -146,7 +146,7 @@ namespace ns_common
 		public static string byteToHexStr(byte bytes)
 		{
 			string returnStr = "0x";
-			returnStr = bytes.ToString("X2");
+			returnStr += bytes.ToString("X2");
 			return returnStr;
 		}
 

@@ -300,13 +300,14 @@ namespace ns_common
                 proc.Start();
                 using (var sr = new StreamReader(proc.StandardOutput.BaseStream, Encoding.Default))
                 {
+                    var result = sr.ReadToEnd();
                     Thread.Sleep(100);
                     if (!proc.HasExited)
                     {
                         proc.Kill();
                     }
-                    var result = sr.ReadToEnd();
                     sr.Close();
+                    proc.Close();
                     if (recordLog)
                         Trace.WriteLine(result);
                     return result;
