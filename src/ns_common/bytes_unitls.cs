@@ -145,9 +145,7 @@ namespace ns_common
 		/// <returns></returns>
 		public static string byteToHexStr(byte bytes)
 		{
-			string returnStr = "0x";
-			returnStr += bytes.ToString("X2");
-			return returnStr;
+			return "0x" + bytes.ToString("X2");
 		}
 
 		public static string byteToHexStr_nox(byte[] bytes)
@@ -167,9 +165,7 @@ namespace ns_common
 
 		public static string byteToHexStr_nox(byte bytes)
 		{
-			string returnStr = "";
-			returnStr += bytes.ToString("X2");
-			return returnStr;
+			return bytes.ToString("X2");
 		}
 
 
@@ -250,10 +246,7 @@ namespace ns_common
 			if (str == null || str.Length == 0)
 				return false;
 
-			ASCIIEncoding ascii = new ASCIIEncoding();
-			byte[] bytestr = str;
-
-			foreach (byte c in bytestr)
+			foreach (byte c in str)
 			{
 				if (c < 48 || c > 57)
 				{
@@ -273,14 +266,14 @@ namespace ns_common
 
 		public static ushort bytesToUshort(byte[] v)
 		{
-			return (ushort)((ushort)(v[0] & 0xFF) +
-				 ((ushort)(v[1] << 8)));
+			return (ushort)((v[0] & 0xFF) +
+				 (v[1] << 8));
 		}
 
 		public static ushort bytesToUshortBigEnd(byte[] v)
 		{
-			return (ushort)((ushort)(v[1] & 0xFF) +
-				 ((ushort)(v[0] << 8)));
+			return (ushort)((v[1] & 0xFF) +
+				 (v[0] << 8));
 		}
 
 		/// <summary>
