@@ -104,9 +104,7 @@ namespace ns_common
 
         public static string GetSecurity()
         {
-            string myStr1 = HashEncoding(GetRandomValue());
-            string myStr2 = EncryptWithMD5(myStr1);
-            return myStr2;
+            return EncryptWithMD5(HashEncoding(GetRandomValue()));
         }
 
         public static string HashEncoding(string Security)
@@ -119,7 +117,7 @@ namespace ns_common
             Security = "";
             foreach (byte reVal in Result)
             {
-                Security += (int)reVal;
+                Security += reVal;
             }
             return Security;
         }
@@ -131,8 +129,7 @@ namespace ns_common
             {
                 rng.GetBytes(seed);
             }
-            string str1 = ((int)(BitConverter.ToUInt32(seed, 0) % (uint)(Int32.MaxValue - 1)) + 1).ToString();
-            return str1;
+            return ((int)(BitConverter.ToUInt32(seed, 0) % (uint)(Int32.MaxValue - 1)) + 1).ToString();
         }
 
         public static byte[] teaEncrypt(byte[] raw)
@@ -568,9 +565,7 @@ namespace ns_common
         /// <returns></returns>
         public static byte[] ipToLong2(string ip)
         {
-            IPAddress iPAddress= System.Net.IPAddress.Parse(ip);
-            byte[] byip = iPAddress.GetAddressBytes();
-            return byip;
+            return IPAddress.Parse(ip).GetAddressBytes();
             
         }
     }
